@@ -1541,8 +1541,8 @@ public class HUDManager : MonoBehaviour {
             int h = (int)Mathf.Round(Screen.height * 0.25f);
             int x2 = (int)Mathf.Round((Screen.width / 2f) - (w / 2f));
             int y2 = (int)Mathf.Round((Screen.height / 2f) - (h / 2f));
-            Rect r = new Rect(x2, y2, w, h);
-            GUI.Label(r, Text.Get("NO_INTERNET"), msgStyle);
+            Rect msgRect = new Rect(x2, y2, w, h);
+            GUI.Label(msgRect, Text.Get("NO_INTERNET"), msgStyle);
 
             int okw = (int)Mathf.Round(Screen.width * 0.33f);
             int okX = (int)Mathf.Round((Screen.width / 2f) - (okw / 2f));
@@ -2187,6 +2187,7 @@ public class HUDManager : MonoBehaviour {
             if (ButtonPushed(left) || ButtonPushed(middleTop) || ButtonPushed(right))
             {
                 SpaceShipControl.Current.ignoreNextMovement = 0f;
+                currMenu = Menu.None;
                 GameController.Current.StartGame(false, false);
             }
         } 

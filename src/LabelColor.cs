@@ -1,0 +1,9 @@
+/// <summary>
+/// The colours of a FloatUpLabel.
+/// </summary>
+public enum LabelColor
+{
+	Red,
+	Blue,
+	White
+}

@@ -1,0 +1,7 @@
+// Stands in for the Unity engine's AudioClip.
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stands in for the Unity engine's Font.
+namespace UnityEngine
+{
+	public class Font : Object
+	{
+	}
+}

@@ -1,0 +1,8 @@
+// Stands in for the Unity engine's GUIStyleState.
+namespace UnityEngine
+{
+	public class GUIStyleState
+	{
+		public Color textColor;
+	}
+}

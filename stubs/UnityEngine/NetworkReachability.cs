@@ -1,0 +1,9 @@
+// Stands in for the Unity engine's NetworkReachability.
+namespace UnityEngine
+{
+	public enum NetworkReachability
+	{
+		NotReachable,
+		ReachableViaLocalAreaNetwork
+	}
+}

@@ -1,0 +1,18 @@
+// Stands in for the Unity engine's Random.
+namespace UnityEngine
+{
+	public static class Random
+	{
+		static System.Random random = new System.Random();
+
+		public static int Range(int min, int max)
+		{
+			return random.Next(min, max);
+		}
+
+		public static float Range(float min, float max)
+		{
+			return min + (float)random.NextDouble() * (max - min);
+		}
+	}
+}
