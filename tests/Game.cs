@@ -16,14 +16,16 @@ public class Game : IDisposable
 	protected string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 
 	/// <summary>
-	/// Loads the scene; unless this is a first start, English was picked before.
+	/// Loads the scene with more PlayerPrefs lines; unless this is a first start, English was
+	/// picked before.
 	/// </summary>
 	public void Start(bool firstStart = false, string morePrefs = "")
 	{
 		if(!firstStart && !File.Exists(prefs))
 		{
-			File.WriteAllText(prefs, "langPicked=0\n" + morePrefs);
+			File.WriteAllText(prefs, "langPicked=0\n");
 		}
+		File.AppendAllText(prefs, morePrefs);
 		HUDManager.Paused = false;
 		Text.CurrLanguage = Language.En;
 		AppStore.PaysForTests = false;
