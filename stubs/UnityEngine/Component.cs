@@ -1,6 +1,4 @@
 // Stands in for the Unity engine's Component: the part of a GameObject that scripts reach it by.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -25,11 +23,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
 		}
 
 		internal Component CloneTo(GameObject owner)
