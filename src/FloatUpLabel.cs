@@ -44,7 +44,7 @@ public class FloatUpLabel : MonoBehaviour
 		float alpha = 1 - currTime / time;
 		
 		if (color == LabelColor.Red) {
-			return new Color (0f, 1f, 0.33f, alpha);
+			return new Color (1f, 0f, 0.33f, alpha);
 		} else if (color == LabelColor.Blue) {
 			return new Color (0, 0.33f, 1, alpha);
 		} else {

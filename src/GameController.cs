@@ -319,6 +319,7 @@ public class GameController : MonoBehaviour {
 			backgroundsArr.Clear();
 			backgroundsArr.Add(bg1);
 			background4MatteObj = (GameObject) Instantiate(background4Matte, matteStart, Quaternion.Euler(38.43308f, 0f, 0f));
+			currLandscapeRotTime = 0f;
 			
 			// Each level sets its own far clip plane to fit how deep its backgrounds reach.
 			Camera.main.farClipPlane = 5000f;
@@ -727,6 +728,7 @@ public class GameController : MonoBehaviour {
 			{
 				maxVolume = 1f;
 			}else{
+				maxVolume = 1f;
 				if(bossPlayer.isPlaying)
 				{
 					bossPlayer.volume = 1f;
@@ -889,7 +891,7 @@ public class GameController : MonoBehaviour {
 			currDampen = Mathf.Pow(0.25f, SpaceShipControl.Current.CurrSecondaryWeapon - 6);
 		}else if(currLevel == 2 && SpaceShipControl.Current.CurrSecondaryWeapon < 2)
 		{
-			currDampen = Mathf.Pow(1.3f, SpaceShipControl.Current.CurrSecondaryWeapon - 3);
+			currDampen = Mathf.Pow(1.3f, SpaceShipControl.Current.CurrSecondaryWeapon - 2);
 		}else if(currLevel == 3 && SpaceShipControl.Current.CurrSecondaryWeapon < 3)
 		{
 			currDampen = Mathf.Pow(1.3f, SpaceShipControl.Current.CurrSecondaryWeapon - 3);

@@ -202,5 +202,10 @@ public class FlowTests : Game
 		Click("Exit");
 		Wait(1f);
 		Assert.Equal(1f, level.volume);
+		GameController.Current.MuteMusic(true);
+		GameController.Current.MuteMusic(false);
+		GameController.Current.GameOver(true);
+		Wait(3f);
+		Assert.True(Music("deadMusicPlayer").volume > 0.9f);
 	}
 }

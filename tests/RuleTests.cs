@@ -92,6 +92,10 @@ public class RuleTests : Game
 		Wait(1.6f);
 		Assert.False(Shows("+50"));
 		Assert.Null(GameObject.Find("label"));
+		new GameObject("red").AddComponent<FloatUpLabel>().Init("-5", new Vector3(100f, 100f, 0f), LabelColor.Red);
+		Frames(1);
+		Assert.Equal(1f, HUDManager.Current.floatLabelStyleMedium.normal.textColor.r);
+		Assert.Equal(0f, HUDManager.Current.floatLabelStyleMedium.normal.textColor.g);
 	}
 	
 	[Fact]
