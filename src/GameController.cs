@@ -17,8 +17,8 @@ public class GameController : MonoBehaviour {
 	const int NUM_BACKGROUNDS_PER_LEVEL = 2;
 	
 	const float BG_CLOSER = -794f;
-	const float BG_FARTHE = -2038.757f;
-	const float BG_FARTHE_STILL = -3283.5137f;
+	const float BG_FARTHER = -2038.757f;
+	const float BG_FARTHER_STILL = -3283.5137f;
 	
 	static GameController current;
 	
@@ -133,7 +133,6 @@ public class GameController : MonoBehaviour {
 	
 	bool rotorStartLeavingEndLevel = false;
 	
-	Transform bgPivot;
 	Transform landscape;
 	
 	public GameObject background4Matte;
@@ -326,11 +325,11 @@ public class GameController : MonoBehaviour {
 		}else if(currLevel == 5)
 		{
 			nebulas = new List<GameObject>();
-			GameObject firstNebula = (GameObject) Instantiate(background5Nebula1, new Vector3((float) UnityEngine.Random.Range(-100, 100), -16f, (float) UnityEngine.Random.Range(-500, -300)), Quaternion.Euler(0f, 0f, 0f));
+			GameObject firstNebula = (GameObject) Instantiate(background5Nebula1, new Vector3(UnityEngine.Random.Range(-100, 100), -16f, UnityEngine.Random.Range(-500, -300)), Quaternion.Euler(0f, 0f, 0f));
 			float angle = UnityEngine.Random.Range(0, 360);
 			firstNebula.transform.Find("Nebula").rotation = Quaternion.Euler(0f, angle, 0f);
 			nebulas.Add(firstNebula);
-			GameObject secondNebula = (GameObject) Instantiate(background5Nebula2, new Vector3((float) UnityEngine.Random.Range(-100, 100), -16f, (float) UnityEngine.Random.Range(-200, 0)), Quaternion.Euler(0f, 0f, 0f));
+			GameObject secondNebula = (GameObject) Instantiate(background5Nebula2, new Vector3(UnityEngine.Random.Range(-100, 100), -16f, UnityEngine.Random.Range(-200, 0)), Quaternion.Euler(0f, 0f, 0f));
 			angle = UnityEngine.Random.Range(0, 360);
 			secondNebula.transform.Find("Nebula").rotation = Quaternion.Euler(0f, angle, 0f);
 			nebulas.Add(secondNebula);
@@ -339,9 +338,9 @@ public class GameController : MonoBehaviour {
 			nebulaSpawnTime = UnityEngine.Random.Range(2, 6);
 			
 			Vector3 pos1 = new Vector3(83.22307f, 74.93365f, BG_CLOSER);
-			Vector3 pos2 = new Vector3(83.22307f, 74.93365f, BG_FARTHE);
+			Vector3 pos2 = new Vector3(83.22307f, 74.93365f, BG_FARTHER);
 			Vector3 pos3 = new Vector3(83.22307f, 120f, BG_CLOSER);
-			Vector3 pos4 = new Vector3(83.22307f, 120f, BG_FARTHE);
+			Vector3 pos4 = new Vector3(83.22307f, 120f, BG_FARTHER);
 			
 			bg1 = (GameObject) Instantiate(backgrounds[preBg1Idx], pos1, rotBg);
 			bg2 = (GameObject) Instantiate(backgrounds[preBg1Idx+1], pos2, rotBg);
@@ -359,8 +358,8 @@ public class GameController : MonoBehaviour {
 		}else if(currLevel >= 6)
 		{
 			Vector3 pos1 = new Vector3(83.22307f, 74.93365f, BG_CLOSER);
-			Vector3 pos2 = new Vector3(83.22307f, 74.93365f, BG_FARTHE);
-			Vector3 pos3 = new Vector3(83.22307f, 74.93365f, BG_FARTHE_STILL);
+			Vector3 pos2 = new Vector3(83.22307f, 74.93365f, BG_FARTHER);
+			Vector3 pos3 = new Vector3(83.22307f, 74.93365f, BG_FARTHER_STILL);
 			Vector3 pos4 = new Vector3(194.639f, 300f, -1498.467f);
 			bg1 = (GameObject) Instantiate(backgrounds[preBg1Idx], pos1, rotBg);
 			bg2 = (GameObject) Instantiate(backgrounds[preBg1Idx+1], pos2, rotBg);
@@ -397,7 +396,7 @@ public class GameController : MonoBehaviour {
 			Camera.main.farClipPlane = 1760f;
 		}else{
 			Vector3 pos1 = new Vector3(83.22307f, 74.93365f, BG_CLOSER);
-			Vector3 pos2 = new Vector3(83.22307f, 74.93365f, BG_FARTHE);
+			Vector3 pos2 = new Vector3(83.22307f, 74.93365f, BG_FARTHER);
 			bg1 = (GameObject) Instantiate(backgrounds[preBg1Idx], pos1, rotBg);
 			bg2 = (GameObject) Instantiate(backgrounds[preBg1Idx+1], pos2, rotBg);
 			
@@ -413,8 +412,7 @@ public class GameController : MonoBehaviour {
 	{
 		// Exponential ease-out, 1 - 2^(-10p): p=0 gives 0, p=0.5 gives about 0.969, p=1 gives
 		// about 0.999. Most of the motion happens early on.
-		float retVal = (-Mathf.Pow(2.0f, (-10.0f * perc) ) + 1.0f );
-		return retVal;
+		return (-Mathf.Pow(2.0f, (-10.0f * perc) ) + 1.0f );
 	}
 	
 	Vector3 ExponentialEaseOutV3(Vector3 start, Vector3 end, float perc)
@@ -452,7 +450,7 @@ public class GameController : MonoBehaviour {
 					toUse = background5Nebula2;
 				}
 				lastGreen = !lastGreen;
-				GameObject newNebula = (GameObject) Instantiate(toUse, new Vector3((float) UnityEngine.Random.Range(-300, 300), -16f, -1500f), Quaternion.Euler(0f, 0f, 0f));
+				GameObject newNebula = (GameObject) Instantiate(toUse, new Vector3(UnityEngine.Random.Range(-300, 300), -16f, -1500f), Quaternion.Euler(0f, 0f, 0f));
 				float angle = UnityEngine.Random.Range(0, 360);
 				newNebula.transform.Find("Nebula").rotation = Quaternion.Euler(0f, angle, 0f);
 				nebulas.Add(newNebula);
@@ -463,7 +461,7 @@ public class GameController : MonoBehaviour {
 			//When to body moves forward
 			if (bg1.transform.position.z > 390) {
 				// Level 5 recycling: once a background passes z 390 it jumps behind its partner by
-				// 1244.757, the spacing between BG_CLOSER and BG_FARTHE (-794 to -2038.757), so
+				// 1244.757, the spacing between BG_CLOSER and BG_FARTHER (-794 to -2038.757), so
 				// the two tiles keep chaining without a gap.
 				bg1.transform.position = new Vector3 (bg2.transform.position.x, bg2.transform.position.y, bg2.transform.position.z - 1244.757f);
 			}
@@ -562,8 +560,8 @@ public class GameController : MonoBehaviour {
 				//When to body moves forward
 				if (bg1.transform.position.z > 445) {
 					// Level 6 cycles three tiles; bg1 goes behind bg3, the farthest one, so the
-					// ring order stays bg1, bg2, bg3. The last of the three, at BG_FARTHE_STILL
-					// (-3283.5137), sits 1244.757 behind BG_FARTHE.
+					// ring order stays bg1, bg2, bg3. The last of the three, at BG_FARTHER_STILL
+					// (-3283.5137), sits 1244.757 behind BG_FARTHER.
 					bg1.transform.position = new Vector3 (bg2.transform.position.x, bg2.transform.position.y, bg3.transform.position.z - 1244.757f);
 					// Each recycled tile shows a new random model choice, so repeats are less
 					// visible.
@@ -626,7 +624,7 @@ public class GameController : MonoBehaviour {
 		}
 		// Range(0, 3) on ints returns 0, 1 or 2, so exactly one of the three models is scaled up
 		// and the others are scaled to zero.
-		int idx = (int) Mathf.Round(UnityEngine.Random.Range(0, 3));
+		int idx = UnityEngine.Random.Range(0, 3);
 		int count = 0;
 		foreach(Transform model in level6BgToModel[bg])
 		{
@@ -844,11 +842,11 @@ public class GameController : MonoBehaviour {
 		{
 			return false;
 		}
-		const float TIME_TO_  = 1f;
+		const float UPGRADES_AT_START = 1f;
 		float currTimePerc = currLevelTime/levelTime;
 		// The allowed count grows with level progress. Halfway through, 0.5*5+1 = 3.5, so up to 4
 		// upgrades can have been received.
-		float maxToDisp = currTimePerc*MAX_WEAPONS_UPGRADES_PER_LEVEL + TIME_TO_;
+		float maxToDisp = currTimePerc*MAX_WEAPONS_UPGRADES_PER_LEVEL + UPGRADES_AT_START;
 		if(spawnedWeaponsUpgrades < maxToDisp)
 		{
 			//first ensure we actually need an update
@@ -939,8 +937,7 @@ public class GameController : MonoBehaviour {
 				EndLevelGameWon();
 			}else{
 				SwapMusic(bossPlayer, bossVictoryPlayer, 3f);
-				CutSceneManager.PostSceneAction nextLevelAct = EndLevel;
-				CutSceneManager.Current.PlayScene(SceneType.PostBoss, nextLevelAct);
+				CutSceneManager.Current.PlayScene(SceneType.PostBoss, EndLevel);
 			}
 			
 			//pause the game turn off boss generation
@@ -953,8 +950,7 @@ public class GameController : MonoBehaviour {
 	void EndLevelGameWon()
 	{
 		SwapMusic(bossPlayer, victoryPlayer, 3f);
-		CutSceneManager.PostSceneAction restartGame = RestartGameGameWon;
-		CutSceneManager.Current.PlayScene(SceneType.GameWon, restartGame);
+		CutSceneManager.Current.PlayScene(SceneType.GameWon, RestartGameGameWon);
 		gameWon = true;
 		playingCutScene = true;
 	}
@@ -1026,8 +1022,7 @@ public class GameController : MonoBehaviour {
 		if(currLevelTime > levelTime && !MothershipFactory.Current.FinalBoss && 
 			!showingBossCutScene && !MothershipFactory.Current.EnemiesExist() && !bossBeaten && !showGameOver)
 		{
-			CutSceneManager.PostSceneAction startBossAct = FinalBoss;
-			CutSceneManager.Current.PlayScene(SceneType.PreBoss, startBossAct);
+			CutSceneManager.Current.PlayScene(SceneType.PreBoss, FinalBoss);
 			// semiStarted keeps backgrounds scrolling in FixedUpdate while start-based gameplay is
 			// held during the cutscene.
 			CutSceneManager.Current.IgnoreUserInputTicker = 0f;
@@ -1066,8 +1061,7 @@ public class GameController : MonoBehaviour {
 		if(PlayerPrefs.GetInt("gameRuns", 0) == 0 || forceIntro)
 		{
 			SwapMusic(menuPlayer, introPlayer, 1f);
-			CutSceneManager.PostSceneAction startGameForRealz = StartGameForRealzStopIntroMusic;
-			CutSceneManager.Current.PlayScene(SceneType.Intro, startGameForRealz);
+			CutSceneManager.Current.PlayScene(SceneType.Intro, StartGameForRealzStopIntroMusic);
 			playingCutScene = true;
 		}else{
 			if(fromGameOverScene)
@@ -1141,8 +1135,7 @@ public class GameController : MonoBehaviour {
 		}else{
 			SwapMusic(bossPlayer, deadPlayer, 3f);
 		}
-		CutSceneManager.PostSceneAction restartGame = RestartGameDead;
-		CutSceneManager.Current.PlayScene(SceneType.GameOver, restartGame);
+		CutSceneManager.Current.PlayScene(SceneType.GameOver, RestartGameDead);
 		showGameOver = true;
 	}
 	
