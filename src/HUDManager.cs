@@ -1,4 +1,3 @@
-#pragma warning restore 649
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -194,7 +193,7 @@ public class HUDManager : MonoBehaviour {
     private bool goingUp = true;
     private int step = 1;
     private int swingCnt = 0;
-    private int tickl = 0;
+    private int tickCnt = 0;
     private bool release = false;
     private bool doHide = false;
     private Vector3 playerOrgPos = new Vector3(-999f, -999f, -999f);
@@ -443,8 +442,8 @@ public class HUDManager : MonoBehaviour {
             // the bar height less 1.5 balls. For example, with a bar of 100, a ball of 20 and
             // progress 0.25, the ball sits at progressBallY + 70 × 0.75 = progressBallY + 52.5,
             // which rounds to 53.
-            float backEnd = Mathf.Round(progressBallY + (((progressBarHeight - (progressBallWidthHeight *1.5f))) * (1 - currLevelWeight)));
-            GUI.DrawTexture(new Rect(progressBallX, backEnd, progressBallWidthHeight, progressBallWidthHeight), progressBall);
+            float ballY = Mathf.Round(progressBallY + (((progressBarHeight - (progressBallWidthHeight *1.5f))) * (1 - currLevelWeight)));
+            GUI.DrawTexture(new Rect(progressBallX, ballY, progressBallWidthHeight, progressBallWidthHeight), progressBall);
 
             // Shields are read as a percentage. A value of 50 fills half the bar. The demo always
             // shows a full bar.
@@ -506,12 +505,12 @@ public class HUDManager : MonoBehaviour {
             // restored afterwards, so later drawing keeps its colour.
             if (SpaceShipControl.Current.TimeSinceSecondary < SpaceShipControl.Current.TimeBetweenSecondary)
             {
-                float width = Mathf.Min(secoWeaponRechargeXMax, Mathf.Lerp(secoWeaponRechargeXMin, secoWeaponRechargeXMax, SpaceShipControl.Current.TimeSinceSecondary / SpaceShipControl.Current.TimeBetweenSecondary));
+                float ballX = Mathf.Min(secoWeaponRechargeXMax, Mathf.Lerp(secoWeaponRechargeXMin, secoWeaponRechargeXMax, SpaceShipControl.Current.TimeSinceSecondary / SpaceShipControl.Current.TimeBetweenSecondary));
                 // Only the RGB of the previous tint is kept. Alpha is put back at 1, not at its
                 // old value.
                 Color currColor = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1f);
                 GUI.color = new Color(1f, 0f, 0f, 1f);
-                GUI.DrawTexture(new Rect(width, secoWeaponRechargeY, secoWeaponBallWidthHeight, secoWeaponBallWidthHeight), secoWeaponRechargeBall);
+                GUI.DrawTexture(new Rect(ballX, secoWeaponRechargeY, secoWeaponBallWidthHeight, secoWeaponBallWidthHeight), secoWeaponRechargeBall);
                 GUI.color = currColor;
             }
             else
@@ -527,7 +526,7 @@ public class HUDManager : MonoBehaviour {
             // weaponsPoints so that 6 points fill 15 plugs. For example, 4 points gives round(10)
             // = 10 plugs. The demo always shows 10.
             x = mainUpgradePlugX;
-            int cnt = (int)Mathf.Round(((float)rotor.weaponsPoints / (float)6)*15);
+            int cnt = (int)Mathf.Round(((float)rotor.weaponsPoints / 6)*15);
 
             if (demoMode)
             {
@@ -854,9 +853,9 @@ public class HUDManager : MonoBehaviour {
 
         float width = Screen.width * 0.7f;
         float height = Screen.height * 0.45f;
-        float btnWidth = Screen.width * 0.25f;
-        float btnHeight = Screen.height * 0.225f;
-        float halfWidth = Screen.width * 0.5f;
+        float btnX;
+        float btnY;
+        float btnWidth = Screen.width * 0.5f;
 
         y = (Screen.height / 2f) - (height / 2f);
         x = (Screen.width / 2f) - (width / 2f);
@@ -867,12 +866,11 @@ public class HUDManager : MonoBehaviour {
         GUI.Label(Shadow(r), Text.Get("CONFIRM_QUIT"), textFontNormalCenteredShadow);
         GUI.Label(r, Text.Get("CONFIRM_QUIT"), textFontNormalCentered);
 
-        // From here on, btnWidth and btnHeight hold the button's x and y, not sizes. halfWidth
-        // becomes a quarter of the screen width.
-        btnWidth = x + padding * 1.2f;
-        btnHeight = y + height * 0.66f + padding;
-        halfWidth = halfWidth / 2f;
-        Rect btnRect = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
+        // Each of the two buttons is a quarter of the screen wide.
+        btnX = x + padding * 1.2f;
+        btnY = y + height * 0.66f + padding;
+        btnWidth = btnWidth / 2f;
+        Rect btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         GUI.Label(Shadow(btnRect), Text.Get("YES"), textFontNormalCenteredShadow);
         GUI.Label(btnRect, Text.Get("YES"), textFontNormalCentered);
@@ -882,8 +880,8 @@ public class HUDManager : MonoBehaviour {
             Application.Quit();
         }
 
-        btnWidth = x + width - halfWidth - padding * 1.2f;
-        btnRect = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
+        btnX = x + width - btnWidth - padding * 1.2f;
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         GUI.Label(Shadow(btnRect), Text.Get("NO"), textFontNormalCenteredShadow);
         GUI.Label(btnRect, Text.Get("NO"), textFontNormalCentered);
@@ -1000,13 +998,13 @@ public class HUDManager : MonoBehaviour {
 
         float width = Screen.width * 0.7f;
         float height = Screen.height * 0.45f;
-        float btnWidth = Screen.width * 0.25f;
-        float btnHeight = Screen.height * 0.225f;
-        float halfWidth = Screen.width * 0.5f;
-        float padding = Screen.height * 0.03f;
+        float btnX;
+        float btnY;
+        float btnWidth;
+        float padding;
 
         float sidePadding = Screen.width * 0.06f;
-        halfWidth = width - sidePadding * 2.0f;
+        btnWidth = width - sidePadding * 2.0f;
 
         // The vertical gap between the two language buttons is a third of a button's height.
         padding = standardButtonHeight / 3f;
@@ -1018,10 +1016,10 @@ public class HUDManager : MonoBehaviour {
         GUI.Label(new Rect(x + sidePadding + 1, y + 1, width - sidePadding * 2, height * 0.56f), Text.Get("PICK_LANG"), textFontNormalCenteredShadow);
         GUI.Label(new Rect(x + sidePadding, y, width - sidePadding * 2, height * 0.56f), Text.Get("PICK_LANG"), textFontNormalCentered);
 
-        btnWidth = x + sidePadding;
-        btnHeight = y + height * 0.4f + sidePadding;
-        Rect r = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
-        Rect r2 = new Rect(btnWidth + 1, btnHeight + 1, halfWidth, standardButtonHeight);
+        btnX = x + sidePadding;
+        btnY = y + height * 0.4f + sidePadding;
+        Rect r = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        Rect r2 = new Rect(btnX + 1, btnY + 1, btnWidth, standardButtonHeight);
         GUI.DrawTexture(r, pauseMenuButtonBg);
         GUI.Label(r2, Text.Get("ENGLISH"), textFontNormalCenteredShadow);
         GUI.Label(r, Text.Get("ENGLISH"), textFontNormalCentered);
@@ -1035,9 +1033,9 @@ public class HUDManager : MonoBehaviour {
             CutSceneManager.Current.ShowSplashScreen();
         }
 
-        btnHeight += standardButtonHeight + padding;
-        r = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
-        r2 = new Rect(btnWidth + 1, btnHeight + 1, halfWidth, standardButtonHeight);
+        btnY += standardButtonHeight + padding;
+        r = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        r2 = new Rect(btnX + 1, btnY + 1, btnWidth, standardButtonHeight);
         GUI.DrawTexture(r, pauseMenuButtonBg);
         GUI.Label(r2, Text.Get("ICELANDIC"), textFontNormalCenteredShadow);
         GUI.Label(r, Text.Get("ICELANDIC"), textFontNormalCentered);
@@ -1091,7 +1089,7 @@ public class HUDManager : MonoBehaviour {
                 // is then reset, so the next tutorial saves a fresh position.
                 SpaceShipControl.Current.EndDemoMode(playerOrgPos);
                 playerOrgPos = new Vector3(-999f, -999f, -999f);
-                tickl = 0;
+                tickCnt = 0;
 
                 // Enemies and boss objects hidden for the demo go back to where they were.
                 // Minerals and power-ups are not recorded in orgPosses, so they stay where they
@@ -1193,9 +1191,9 @@ public class HUDManager : MonoBehaviour {
 
         // Taps are ignored until 11 frames of drawing have passed. This stops the same tap that
         // opened the tutorial from skipping its first page.
-        if (tickl < 11)
+        if (tickCnt < 11)
         {
-            tickl++;
+            tickCnt++;
         }
 
         // Markers are 3.8% of the screen width, and never under 20 px wide. Their height keeps the
@@ -1267,16 +1265,16 @@ public class HUDManager : MonoBehaviour {
         // measured height of the wrapped text. The finger hovers just above it.
         float startY = ty + (h - height - 5f);
 
-        float x2 = Screen.width * 0.1f;
+        float fingerWidth = Screen.width * 0.1f;
         // The finger is 10% of the screen width wide and 2.4074075 times as tall as it is wide.
-        float y2 = x2 * 2.4074075f;
+        float fingerHeight = fingerWidth * 2.4074075f;
 
-        float endY = startY - y2 - 10;
+        float endY = startY - fingerHeight - 10;
 
-        float startX = Screen.width * 0.25f - x2 / 2f;
-        float endX = Screen.width * 0.75f - x2 / 2f;
+        float startX = Screen.width * 0.25f - fingerWidth / 2f;
+        float endX = Screen.width * 0.75f - fingerWidth / 2f;
 
-        float currx = Screen.width / 2f - x2 / 2f;
+        float currx = Screen.width / 2f - fingerWidth / 2f;
 
         // Step 1 swings the finger between the quarter and three-quarter marks, four swings of
         // handTime seconds each. Step 2 brings it to the centre and stops shooting. Step 3 holds
@@ -1306,7 +1304,7 @@ public class HUDManager : MonoBehaviour {
                 }
             }
             
-            Rect rr = new Rect(currx, endY, x2, y2);
+            Rect rr = new Rect(currx, endY, fingerWidth, fingerHeight);
             GUI.DrawTexture(rr, fingerInstructions1);
             // The ship follows the finger. The GUI y, which runs top-down, is turned into screen
             // y, which runs bottom-up, and the ship sits slightly above the fingertip.
@@ -1314,7 +1312,7 @@ public class HUDManager : MonoBehaviour {
         }
         else if (step == 2)
         {
-            currx = Mathfx.Hermite(endX, Screen.width / 2f - x2 / 2f, currHandTime / handTime);
+            currx = Mathfx.Hermite(endX, Screen.width / 2f - fingerWidth / 2f, currHandTime / handTime);
             currHandTime += Time.deltaTime;
             if (currHandTime >= handTime)
             {
@@ -1323,7 +1321,7 @@ public class HUDManager : MonoBehaviour {
                 SpaceShipControl.Current.DemoOverrideShoot = false;
             }
 
-            Rect rr = new Rect(currx, endY, x2, y2);
+            Rect rr = new Rect(currx, endY, fingerWidth, fingerHeight);
             GUI.DrawTexture(rr, fingerInstructions1);
             SpaceShipControl.Current.CalculatePosition(new Vector3(currx, Screen.height - endY - Screen.height * 0.025f));
         }
@@ -1337,7 +1335,7 @@ public class HUDManager : MonoBehaviour {
                 demoWeaponInst = ((GameObject)GameObject.Instantiate(demoWeapon, SpaceShipControl.Current.transform.position, SpaceShipControl.Current.transform.rotation)).GetComponent<WeaponShatterBall>();
                 demoWeaponInst.demoMode = true;
             }
-            Rect rr = new Rect(currx, endY, x2, y2);
+            Rect rr = new Rect(currx, endY, fingerWidth, fingerHeight);
             GUI.DrawTexture(rr, fingerInstructions1);
             // The 5 px nudge keeps the ship's target moving slightly while the finger holds still.
             SpaceShipControl.Current.CalculatePosition(new Vector3(currx + 5, Screen.height - endY - Screen.height * 0.025f));
@@ -1353,13 +1351,13 @@ public class HUDManager : MonoBehaviour {
                 demoWeaponInst = null;
                 SpaceShipControl.Current.DemoOverrideShoot = true;
             }
-            Rect rr = new Rect(currx, endY, x2, y2);
+            Rect rr = new Rect(currx, endY, fingerWidth, fingerHeight);
             GUI.DrawTexture(rr, fingerInstructions2);
             SpaceShipControl.Current.CalculatePosition(new Vector3(currx + 5, Screen.height - endY - Screen.height * 0.025f));
         }
         else if (step == 5)
         {
-            currx = Mathfx.Hermite(Screen.width / 2f - x2 / 2f, endX, currHandTime / handTime);
+            currx = Mathfx.Hermite(Screen.width / 2f - fingerWidth / 2f, endX, currHandTime / handTime);
             currHandTime += Time.deltaTime;
             if (currHandTime >= handTime)
             {
@@ -1367,7 +1365,7 @@ public class HUDManager : MonoBehaviour {
                 step = 1;
             }
 
-            Rect rr = new Rect(currx, endY, x2, y2);
+            Rect rr = new Rect(currx, endY, fingerWidth, fingerHeight);
             GUI.DrawTexture(rr, fingerInstructions1);
             SpaceShipControl.Current.CalculatePosition(new Vector3(currx, Screen.height - endY - Screen.height * 0.025f));
         }
@@ -1380,7 +1378,7 @@ public class HUDManager : MonoBehaviour {
         // Once the opening frames have passed, a tap anywhere on the screen advances the page.
         Rect btn = new Rect(0, 0, Screen.width, Screen.height);
 
-        if (tickl > 10 && Event.current.type == EventType.MouseUp && ButtonPushed(btn))
+        if (tickCnt > 10 && Event.current.type == EventType.MouseUp && ButtonPushed(btn))
         {
             release = true;
         }
@@ -1411,7 +1409,6 @@ public class HUDManager : MonoBehaviour {
         }
         float btnX = Mathf.Round((Screen.width / 2f) - (btnWidth / 2f));
 
-        float spacingX = Screen.height * 0.03f;
         float spacingY = Screen.height * 0.03f;
 
         GUI.DrawTexture(new Rect(menuX, menuY, menuWidth, menuHeight), pauseMenuBg);
@@ -1520,8 +1517,7 @@ public class HUDManager : MonoBehaviour {
 
         float x = (Screen.width - width) / 2f;
         float y;
-        float btnWidth = Screen.width * 0.25f;
-        float btnHeight = Screen.height * 0.225f;
+        float btnX = Screen.width * 0.25f;
         float halfWidth = Screen.width * 0.5f;
         float padding = Screen.height * 0.0273973f;
 
@@ -1729,11 +1725,10 @@ public class HUDManager : MonoBehaviour {
         }
 
         ry = y + height - allPadding - standardButtonHeight;
-        Rect btn = new Rect(btnWidth, ry, halfWidth, standardButtonHeight);
+        Rect btn = new Rect(btnX, ry, halfWidth, standardButtonHeight);
         GUI.DrawTexture(btn, pauseMenuButtonBg);
-        Rect shadow = new Rect(btnWidth, ry, halfWidth, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("BACK"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("BACK"), textFontNormalCentered);
+        GUI.Label(Shadow(btn), Text.Get("BACK"), textFontNormalCenteredShadow);
+        GUI.Label(btn, Text.Get("BACK"), textFontNormalCentered);
         if (Event.current.type == EventType.MouseUp && ButtonPushed(btn))
         {
             // Preview values below 6 are listed on the first weapons page, and the rest on the
@@ -1794,7 +1789,6 @@ public class HUDManager : MonoBehaviour {
         }
         float btnX = Mathf.Round((Screen.width / 2f) - (btnWidth / 2f));
 
-        float spacingX = Screen.height * 0.03f;
         float spacingY = Screen.height * 0.03f;
 
         GUI.DrawTexture(new Rect(menuX, menuY, menuWidth, menuHeight), pauseMenuBg);
@@ -1952,7 +1946,6 @@ public class HUDManager : MonoBehaviour {
         }
         float btnX = Mathf.Round((Screen.width / 2f) - (btnWidth / 2f));
 
-        float spacingX = Screen.height * 0.03f;
         float spacingY = Screen.height * 0.03f;
 
         GUI.DrawTexture(new Rect(menuX, menuY, menuWidth, menuHeight), pauseMenuBg);
@@ -2071,18 +2064,18 @@ public class HUDManager : MonoBehaviour {
         float paddingY = standardButtonHeight/4f;
         // Bullet and row height is 4% of the screen height, and never under 32 px. Screens under
         // 430 px high use half the padding.
-        float pr = Mathf.Max(32f, Screen.height * 0.04f);
-        float textPadding = pr * 1.5f;
+        float bulletSize = Mathf.Max(32f, Screen.height * 0.04f);
+        float textPadding = bulletSize * 1.5f;
         if (Screen.height < 430)
         {
             paddingY = standardButtonHeight / 8f;
         }
 
-        GUI.DrawTexture(new Rect(x, y, pr, pr), mainMenuBullet);
-        Rect r = new Rect(x + textPadding, y, width, pr);
+        GUI.DrawTexture(new Rect(x, y, bulletSize, bulletSize), mainMenuBullet);
+        Rect r = new Rect(x + textPadding, y, width, bulletSize);
         GUI.Label(Shadow(r), Text.Get("PLAY"), textFontBigLeftShadow);
         GUI.Label(r, Text.Get("PLAY"), textFontBigLeft);
-        Rect clicker = new Rect(x, y, width + pr + textPadding, pr);
+        Rect clicker = new Rect(x, y, width + bulletSize + textPadding, bulletSize);
         if (Event.current.type == EventType.MouseUp && ButtonPushed(clicker))
         {
             // Playing resets ignoreNextMovement to 0 and clears the menu before the game starts.
@@ -2096,12 +2089,12 @@ public class HUDManager : MonoBehaviour {
         if( PlayerPrefs.GetInt("gameRuns",0) > 0)
         {
 
-            y += pr + paddingY;
-            GUI.DrawTexture(new Rect(x, y, pr, pr), mainMenuBullet);
-            r = new Rect(x + textPadding, y, width, pr);
+            y += bulletSize + paddingY;
+            GUI.DrawTexture(new Rect(x, y, bulletSize, bulletSize), mainMenuBullet);
+            r = new Rect(x + textPadding, y, width, bulletSize);
             GUI.Label(Shadow(r), Text.Get("INTRO"), textFontBigLeftShadow);
             GUI.Label(r, Text.Get("INTRO"), textFontBigLeft);
-            clicker = new Rect(x, y, width + pr + textPadding, pr);
+            clicker = new Rect(x, y, width + bulletSize + textPadding, bulletSize);
             if (Event.current.type == EventType.MouseUp && ButtonPushed(clicker))
             {
                 currMenu = Menu.None;
@@ -2110,12 +2103,12 @@ public class HUDManager : MonoBehaviour {
             }
         }
 
-        y += pr + paddingY;
-        GUI.DrawTexture(new Rect(x, y, pr, pr), mainMenuBullet);
-        r = new Rect(x + textPadding, y, width, pr);
+        y += bulletSize + paddingY;
+        GUI.DrawTexture(new Rect(x, y, bulletSize, bulletSize), mainMenuBullet);
+        r = new Rect(x + textPadding, y, width, bulletSize);
         GUI.Label(Shadow(r), Text.Get("SETTINGS"), textFontBigLeftShadow);
         GUI.Label(r, Text.Get("SETTINGS"), textFontBigLeft);
-        clicker = new Rect(x, y, width + pr + textPadding, pr);
+        clicker = new Rect(x, y, width + bulletSize + textPadding, bulletSize);
         if (Event.current.type == EventType.MouseUp && ButtonPushed(clicker))
         {
             currMenu = Menu.SettingsFromSplashScreen;
@@ -2123,7 +2116,7 @@ public class HUDManager : MonoBehaviour {
         }
 
 
-        y += pr + paddingY;
+        y += bulletSize + paddingY;
 
         // Upgrade appears only while backgroundColor is missing or 0. The row advances only when
         // the entry is shown.
@@ -2132,25 +2125,25 @@ public class HUDManager : MonoBehaviour {
             bool showUpgrade = true;
             if (showUpgrade)
             {
-                GUI.DrawTexture(new Rect(x, y, pr, pr), mainMenuBullet);
-                r = new Rect(x + textPadding, y, width, pr);
+                GUI.DrawTexture(new Rect(x, y, bulletSize, bulletSize), mainMenuBullet);
+                r = new Rect(x + textPadding, y, width, bulletSize);
                 GUI.Label(Shadow(r), Text.Get("UPGRADE"), textFontBigLeftShadow);
                 GUI.Label(r, Text.Get("UPGRADE"), textFontBigLeft);
-                clicker = new Rect(x, y, width + pr + textPadding, pr);
+                clicker = new Rect(x, y, width + bulletSize + textPadding, bulletSize);
                 if (Event.current.type == EventType.MouseUp && ButtonPushed(clicker))
                 {
                     currMenu = Menu.UpgradeFromMainMenu;
                     return;
                 }
-                y += pr + paddingY;
+                y += bulletSize + paddingY;
             }
         }
 
-        GUI.DrawTexture(new Rect(x, y, pr, pr), mainMenuBullet);
-        r = new Rect(x + textPadding, y, width, pr);
+        GUI.DrawTexture(new Rect(x, y, bulletSize, bulletSize), mainMenuBullet);
+        r = new Rect(x + textPadding, y, width, bulletSize);
         GUI.Label(Shadow(r), Text.Get("INSTRUCTIONS"), textFontBigLeftShadow);
         GUI.Label(r, Text.Get("INSTRUCTIONS"), textFontBigLeft);
-        clicker = new Rect(x, y, width + pr + textPadding, pr);
+        clicker = new Rect(x, y, width + bulletSize + textPadding, bulletSize);
         if (Event.current.type == EventType.MouseUp && ButtonPushed(clicker))
         {
             // The tutorial from the splash also sets SemiStarted. This is cleared again when the
@@ -2163,28 +2156,28 @@ public class HUDManager : MonoBehaviour {
             return;
         }
 
-        y += pr + paddingY;
-        GUI.DrawTexture(new Rect(x, y, pr, pr), mainMenuBullet);
-        r = new Rect(x + textPadding, y, width, pr);
+        y += bulletSize + paddingY;
+        GUI.DrawTexture(new Rect(x, y, bulletSize, bulletSize), mainMenuBullet);
+        r = new Rect(x + textPadding, y, width, bulletSize);
         GUI.Label(Shadow(r), Text.Get("CREDITS"), textFontBigLeftShadow);
         GUI.Label(r, Text.Get("CREDITS"), textFontBigLeft);
-        clicker = new Rect(x, y, width + pr + textPadding, pr);
+        clicker = new Rect(x, y, width + bulletSize + textPadding, bulletSize);
         if (Event.current.type == EventType.MouseUp && ButtonPushed(clicker))
         {
             currMenu = Menu.CreditsMainMenu;
             return;
         }
 
-        y += pr + paddingY;
+        y += bulletSize + paddingY;
 
         // Taps on empty areas also start the game: the band above the menu, everything below the
         // last entry, and the right quarter of the screen.
-        Rect left = new Rect(0f, 0f, Screen.width, Screen.height * 0.19f + topY);
-        Rect middleTop = new Rect(0f, y, Screen.width, Screen.height - y);
+        Rect aboveMenu = new Rect(0f, 0f, Screen.width, Screen.height * 0.19f + topY);
+        Rect belowMenu = new Rect(0f, y, Screen.width, Screen.height - y);
         Rect right = new Rect(Screen.width * 0.75f, 0f, Screen.width * 0.25f, Screen.height);
         if (Event.current.type == EventType.MouseUp)
         {
-            if (ButtonPushed(left) || ButtonPushed(middleTop) || ButtonPushed(right))
+            if (ButtonPushed(aboveMenu) || ButtonPushed(belowMenu) || ButtonPushed(right))
             {
                 SpaceShipControl.Current.ignoreNextMovement = 0f;
                 currMenu = Menu.None;
@@ -2201,9 +2194,9 @@ public class HUDManager : MonoBehaviour {
 
         float width = Screen.width * 0.7f;
         float height = Screen.height * 0.45f;
-        float btnWidth = Screen.width * 0.25f;
-        float btnHeight = Screen.height * 0.225f;
-        float halfWidth = Screen.width * 0.5f;
+        float btnX;
+        float btnY;
+        float btnWidth;
 
         y = (Screen.height / 2f) - (height / 2f);
         x = (Screen.width / 2f) - (width / 2f);
@@ -2215,13 +2208,12 @@ public class HUDManager : MonoBehaviour {
         GUI.Label(r, Text.Get("THANKS_FOR_BUYING"), textFontNormalLeft);
 
 
-        padding = Screen.width * 0.06f;
-        halfWidth = width - padding * 2.0f;
+        btnWidth = width - padding * 2.0f;
 
-        btnWidth = x + padding;
-        btnHeight = y + height * 0.66f + padding;
+        btnX = x + padding;
+        btnY = y + height * 0.66f + padding;
 
-        Rect btnRect = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
+        Rect btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         GUI.Label(Shadow(btnRect), Text.Get("YIPPIE"), textFontNormalCenteredShadow);
         GUI.Label(btnRect, Text.Get("YIPPIE"), textFontNormalCentered);
@@ -2242,9 +2234,9 @@ public class HUDManager : MonoBehaviour {
 
         float width = Screen.width * 0.7f;
         float height = Screen.height * 0.45f;
-        float btnWidth = Screen.width * 0.25f;
-        float btnHeight = Screen.height * 0.225f;
-        float halfWidth = Screen.width * 0.5f;
+        float btnX;
+        float btnY;
+        float btnWidth = Screen.width * 0.5f;
 
         y = (Screen.height / 2f) - (height / 2f);
         x = (Screen.width / 2f) - (width / 2f);
@@ -2265,10 +2257,10 @@ public class HUDManager : MonoBehaviour {
             GUI.Label(r, Text.Get("PROGRESSION_BLOCKED_2"), textFontNormalLeft);
         }
 
-        btnWidth = x + padding*1.2f;
-        btnHeight = y + height * 0.66f + padding;
-        halfWidth = halfWidth / 2f;
-        Rect btnRect = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
+        btnX = x + padding*1.2f;
+        btnY = y + height * 0.66f + padding;
+        btnWidth = btnWidth / 2f;
+        Rect btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         GUI.Label(Shadow(btnRect), Text.Get("UH_YES"), textFontNormalCenteredShadow);
         GUI.Label(btnRect, Text.Get("UH_YES"), textFontNormalCentered);
@@ -2278,8 +2270,8 @@ public class HUDManager : MonoBehaviour {
             AndroidBuying.PurchaseItem(PreviewObject.RotorUpgrade);
         }
 
-        btnWidth = x + width - halfWidth - padding * 1.2f;
-        btnRect = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
+        btnX = x + width - btnWidth - padding * 1.2f;
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         GUI.Label(Shadow(btnRect), Text.Get("NO"), textFontNormalCenteredShadow);
         GUI.Label(btnRect, Text.Get("NO"), textFontNormalCentered);
@@ -2301,8 +2293,8 @@ public class HUDManager : MonoBehaviour {
 
         float x = (Screen.width - width) / 2f;
         float y;
-        float btnWidth = Screen.width * 0.25f;
-        float btnHeight = Screen.height * 0.225f;
+        float btnX = Screen.width * 0.25f;
+        float btnY;
         float halfWidth = Screen.width * 0.5f;
         float padding = standardButtonHeight / 3;
         if (Screen.width <= 250)
@@ -2329,13 +2321,12 @@ public class HUDManager : MonoBehaviour {
         GUI.Label(Shadow(r), instructions, textFontNormalLeftShadow);
         GUI.Label(r, instructions, textFontNormalLeft);
 
-        btnHeight = y + height - allPadding - standardButtonHeight;
-        Rect perviewDirections = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
-        GUI.DrawTexture(perviewDirections, pauseMenuButtonBg);
-        Rect shadow = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("BACK"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("BACK"), textFontNormalCentered);
-        if (Event.current.type == EventType.MouseUp && ButtonPushed(perviewDirections))
+        btnY = y + height - allPadding - standardButtonHeight;
+        Rect btnRect = new Rect(btnX, btnY, halfWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("BACK"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("BACK"), textFontNormalCentered);
+        if (Event.current.type == EventType.MouseUp && ButtonPushed(btnRect))
         {
             if (currMenu == Menu.UpgradeFromMainMenu)
             {
@@ -2350,13 +2341,12 @@ public class HUDManager : MonoBehaviour {
         }
 
         // Upgrade Now sits one row, plus a third of a row, above Back.
-        btnHeight -= standardButtonHeight + padding;
-        perviewDirections = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
-        GUI.DrawTexture(perviewDirections, pauseMenuButtonBg);
-        shadow = new Rect(btnWidth, btnHeight, halfWidth, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("UPGRADE_NOW"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("UPGRADE_NOW"), textFontNormalCentered);
-        if (Event.current.type == EventType.MouseUp && ButtonPushed(perviewDirections))
+        btnY -= standardButtonHeight + padding;
+        btnRect = new Rect(btnX, btnY, halfWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("UPGRADE_NOW"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("UPGRADE_NOW"), textFontNormalCentered);
+        if (Event.current.type == EventType.MouseUp && ButtonPushed(btnRect))
         {
             AndroidBuying.PurchaseItem(PreviewObject.RotorUpgrade);
         }
@@ -2388,7 +2378,6 @@ public class HUDManager : MonoBehaviour {
 
         float smallBtnX = Screen.height * 0.015f;
 
-        float spacingX = Screen.height * 0.03f;
         float spacingY = Screen.height * 0.03f;
 
         float smallIconWidth = Screen.height * 0.0273973f;
@@ -2565,7 +2554,6 @@ public class HUDManager : MonoBehaviour {
 
         float smallBtnX = Screen.height * 0.015f;
 
-        float spacingX = Screen.height * 0.03f;
         float spacingY = Screen.height * 0.03f;
 
         float smallIconWidth = Screen.height * 0.0273973f;
