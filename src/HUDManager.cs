@@ -1434,50 +1434,50 @@ public class HUDManager : MonoBehaviour {
         // hidden, so the rows below keep their places.
         btnY = btnY + (standardButtonHeight + spacingY) * 1.5f;
 
-        Rect shields = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        Rect btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         Rect shadow = new Rect(btnX + 1, btnY + 1, btnWidth, standardButtonHeight);
         if (showUpgrade)
         {
-            GUI.DrawTexture(shields, pauseMenuButtonBg);
+            GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         }
         // Shields are shown as a whole-number percentage in place of "%%".
         int shieldPerc = (int)Mathf.Round(((float)SpaceShipControl.Current.Shields / 100f)*100f);
         GUI.Label(shadow, Text.Get("SHIELDS_MENU").Replace("%%",shieldPerc.ToString()), textFontNormalCenteredShadow);
-        GUI.Label(shields, Text.Get("SHIELDS_MENU").Replace("%%",shieldPerc.ToString()), textFontNormalCentered);
-        if (showUpgrade && Event.current.type == EventType.MouseUp && ButtonPushed(shields))
+        GUI.Label(btnRect, Text.Get("SHIELDS_MENU").Replace("%%",shieldPerc.ToString()), textFontNormalCentered);
+        if (showUpgrade && Event.current.type == EventType.MouseUp && ButtonPushed(btnRect))
         {
             currMenu = Menu.Shields;
         }
 
         btnY += (standardButtonHeight + spacingY);
-        shields = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         shadow = new Rect(btnX + 1, btnY + 1, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(shields, pauseMenuButtonBg);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         GUI.Label(shadow, Text.Get("WEAPONS"), textFontNormalCenteredShadow);
-        GUI.Label(shields, Text.Get("WEAPONS"), textFontNormalCentered);
-        if (Event.current.type == EventType.MouseUp && ButtonPushed(shields))
+        GUI.Label(btnRect, Text.Get("WEAPONS"), textFontNormalCentered);
+        if (Event.current.type == EventType.MouseUp && ButtonPushed(btnRect))
         {
             currMenu = Menu.Weapons1;
         }
 
         btnY += (standardButtonHeight + spacingY);
-        shields = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         shadow = new Rect(btnX + 1, btnY + 1, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(shields, pauseMenuButtonBg);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         GUI.Label(shadow, Text.Get("SETTINGS"), textFontNormalCenteredShadow);
-        GUI.Label(shields, Text.Get("SETTINGS"), textFontNormalCentered);
-        if (Event.current.type == EventType.MouseUp && ButtonPushed(shields))
+        GUI.Label(btnRect, Text.Get("SETTINGS"), textFontNormalCentered);
+        if (Event.current.type == EventType.MouseUp && ButtonPushed(btnRect))
         {
             currMenu = Menu.Settings;
         }
 
         btnY += (standardButtonHeight + spacingY);
-        shields = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         shadow = new Rect(btnX + 1, btnY + 1, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(shields, pauseMenuButtonBg);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         GUI.Label(shadow, Text.Get("INSTRUCTIONS"), textFontNormalCenteredShadow);
-        GUI.Label(shields, Text.Get("INSTRUCTIONS"), textFontNormalCentered);
-        if (Event.current.type == EventType.MouseUp && ButtonPushed(shields))
+        GUI.Label(btnRect, Text.Get("INSTRUCTIONS"), textFontNormalCentered);
+        if (Event.current.type == EventType.MouseUp && ButtonPushed(btnRect))
         {
             // Opening the tutorial from the pause menu puts both the HUD and the ship into demo
             // mode. Returning at once skips the remaining buttons for this event.
@@ -1489,14 +1489,14 @@ public class HUDManager : MonoBehaviour {
         }
 
         btnY += (standardButtonHeight + spacingY)*1.5f + spacingY * 1.0f;
-        shields = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
         shadow = new Rect(btnX + 1, btnY + 1, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(shields, pauseMenuButtonBg);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         GUI.Label(shadow, Text.Get("EXIT"), textFontNormalCenteredShadow);
-        GUI.Label(shields, Text.Get("EXIT"), textFontNormalCentered);
+        GUI.Label(btnRect, Text.Get("EXIT"), textFontNormalCentered);
         // Exit before the game has started returns to the splash screen. During a game it fades
         // the pause menu out instead.
-        if (Event.current.type == EventType.MouseUp && ButtonPushed(shields))
+        if (Event.current.type == EventType.MouseUp && ButtonPushed(btnRect))
         {
             if (!GameController.Current.Started)
             {
@@ -1793,13 +1793,12 @@ public class HUDManager : MonoBehaviour {
 
         GUI.DrawTexture(new Rect(menuX, menuY, menuWidth, menuHeight), pauseMenuBg);
         //menu
-        Rect settingsBtnRect = new Rect(btnX, btnY, btnWidth * 0.66f, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        Rect shadow = new Rect(btnX, btnY, btnWidth * 0.66f, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("MUSIC"), textFontNormalCenteredShadow);
-		GUI.Label (shadow, Text.Get ("MUSIC"), textFontNormalCentered);
+        Rect btnRect = new Rect(btnX, btnY, btnWidth * 0.66f, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MUSIC"), textFontNormalCenteredShadow);
+		GUI.Label (btnRect, Text.Get ("MUSIC"), textFontNormalCentered);
 
-		if ((Event.current.type == EventType.MouseUp) && ButtonPushed (settingsBtnRect)) {
+		if ((Event.current.type == EventType.MouseUp) && ButtonPushed (btnRect)) {
             musicMute = !musicMute;
             if (musicMute)
             {
@@ -1818,26 +1817,23 @@ public class HUDManager : MonoBehaviour {
         if (!musicMute)
         {
             Rect r = new Rect(btnX + (btnWidth * 0.66f), btnY, btnWidth * 0.33f, standardButtonHeight);
-            Rect s = new Rect(btnX + (btnWidth * 0.66f), btnY, btnWidth * 0.33f, standardButtonHeight);
             GUI.Label(Shadow(r), Text.Get("ON"), textFontNormalCenteredShadow);
-            GUI.Label(s, Text.Get("ON"), textFontNormalCentered);
+            GUI.Label(r, Text.Get("ON"), textFontNormalCentered);
 		}
 		else
 		{
             Rect r = new Rect(btnX + (btnWidth * 0.66f), btnY, btnWidth * 0.33f, standardButtonHeight);
-            Rect s = new Rect(btnX + (btnWidth * 0.66f), btnY, btnWidth * 0.33f, standardButtonHeight);
             GUI.Label(Shadow(r), Text.Get("OFF"), textFontNormalCenteredShadow);
-            GUI.Label(s, Text.Get("OFF"), textFontNormalCentered);
+            GUI.Label(r, Text.Get("OFF"), textFontNormalCentered);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY - (spacingY * 0.5f), btnWidth * 0.66f, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        shadow = new Rect(btnX, btnY - (spacingY * 0.5f), btnWidth * 0.66f, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("EFFECTS"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("EFFECTS"), textFontNormalCentered);
+        btnRect = new Rect(btnX, btnY - (spacingY * 0.5f), btnWidth * 0.66f, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("EFFECTS"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("EFFECTS"), textFontNormalCentered);
 
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             fxMute = !fxMute;
             if (fxMute)
@@ -1855,25 +1851,22 @@ public class HUDManager : MonoBehaviour {
         if (!fxMute)
         {
             Rect r = new Rect(btnX + (btnWidth * 0.66f), btnY - (spacingY * 0.5f), btnWidth * 0.33f, standardButtonHeight);
-            Rect s = new Rect(btnX + (btnWidth * 0.66f), btnY - (spacingY * 0.5f), btnWidth * 0.33f, standardButtonHeight);
             GUI.Label(Shadow(r), Text.Get("ON"), textFontNormalCenteredShadow);
-            GUI.Label(s, Text.Get("ON"), textFontNormalCentered);
+            GUI.Label(r, Text.Get("ON"), textFontNormalCentered);
         }
         else
         {
             Rect r = new Rect(btnX + (btnWidth * 0.66f), btnY - (spacingY * 0.5f), btnWidth * 0.33f, standardButtonHeight);
-            Rect s = new Rect(btnX + (btnWidth * 0.66f), btnY - (spacingY * 0.5f), btnWidth * 0.33f, standardButtonHeight);
             GUI.Label(Shadow(r), Text.Get("OFF"), textFontNormalCenteredShadow);
-            GUI.Label(s, Text.Get("OFF"), textFontNormalCentered);
+            GUI.Label(r, Text.Get("OFF"), textFontNormalCentered);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY - (spacingY * 0.5f * 2f), btnWidth * 0.66f, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        shadow = new Rect(btnX, btnY - (spacingY * 0.5f*2f), btnWidth * 0.66f, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("LANGUAGE"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("LANGUAGE"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY - (spacingY * 0.5f * 2f), btnWidth * 0.66f, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("LANGUAGE"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("LANGUAGE"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             if (Text.CurrLanguage == Language.En)
             {
@@ -1892,26 +1885,23 @@ public class HUDManager : MonoBehaviour {
         if (Text.CurrLanguage == Language.En)
         {
             Rect r = new Rect(btnX + (btnWidth * 0.66f), btnY - (spacingY * 0.5f * 2f), btnWidth * 0.33f, standardButtonHeight);
-            Rect s = new Rect(btnX + (btnWidth * 0.66f), btnY - (spacingY * 0.5f * 2f), btnWidth * 0.33f, standardButtonHeight);
             GUI.Label(Shadow(r), Text.Get("ENGLISH"), textFontNormalCenteredShadow);
-            GUI.Label(s, Text.Get("ENGLISH"), textFontNormalCentered);
+            GUI.Label(r, Text.Get("ENGLISH"), textFontNormalCentered);
         }
         else
         {
             Rect r = new Rect(btnX + (btnWidth * 0.66f), btnY - (spacingY * 0.5f * 2f), btnWidth * 0.33f, standardButtonHeight);
-            Rect s = new Rect(btnX + (btnWidth * 0.66f), btnY - (spacingY * 0.5f * 2f), btnWidth * 0.33f, standardButtonHeight);
             GUI.Label(Shadow(r), Text.Get("ICELANDIC"), textFontNormalCenteredShadow);
-            GUI.Label(s, Text.Get("ICELANDIC"), textFontNormalCentered);
+            GUI.Label(r, Text.Get("ICELANDIC"), textFontNormalCentered);
         }
 
         // A gap of about four rows is left above Back.
         btnY += ((standardButtonHeight + spacingY) * 4f) + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        shadow = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("BACK"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("BACK"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("BACK"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("BACK"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
 		{
             if (currMenu == Menu.SettingsFromSplashScreen)
             {
@@ -1950,73 +1940,73 @@ public class HUDManager : MonoBehaviour {
 
         GUI.DrawTexture(new Rect(menuX, menuY, menuWidth, menuHeight), pauseMenuBg);
 
-        Rect settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("SHIELD_100"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("SHIELD_100"), textFontNormalCentered);
+        Rect btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("SHIELD_100"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("SHIELD_100"), textFontNormalCentered);
         // Each shield button starts the purchase of its own pack. No network check is done here,
         // unlike in the weapon preview.
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             AndroidBuying.PurchaseItem(PreviewObject.RotorShields100);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("SHIELD_200"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("SHIELD_200"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("SHIELD_200"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("SHIELD_200"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             AndroidBuying.PurchaseItem(PreviewObject.RotorShields200);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("SHIELD_500"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("SHIELD_500"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("SHIELD_500"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("SHIELD_500"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             AndroidBuying.PurchaseItem(PreviewObject.RotorShields500);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("SHIELD_2000"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("SHIELD_2000"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("SHIELD_2000"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("SHIELD_2000"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             AndroidBuying.PurchaseItem(PreviewObject.RotorShields2000);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("SHIELD_10000"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("SHIELD_10000"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("SHIELD_10000"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("SHIELD_10000"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             AndroidBuying.PurchaseItem(PreviewObject.RotorShields10000);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("SHIELD_100000"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("SHIELD_100000"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("SHIELD_100000"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("SHIELD_100000"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             AndroidBuying.PurchaseItem(PreviewObject.RotorShields100000);
         }
 
         btnY += standardButtonHeight + spacingY + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("BACK"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("BACK"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("BACK"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("BACK"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             currMenu = Menu.Pause;
         }
@@ -2384,11 +2374,10 @@ public class HUDManager : MonoBehaviour {
 
         GUI.DrawTexture(new Rect(menuX, menuY, menuWidth, menuHeight), pauseMenuBg);
         //Weapons menu
-        Rect settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        Rect shadow = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("MENU_MISSILE"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("MENU_MISSILE"), textFontNormalCentered);
+        Rect btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_MISSILE"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_MISSILE"), textFontNormalCentered);
         // Weapon 1 is always shown as active or available. Every other weapon gets one of four
         // badges, in this order: in use, next in line, available, not reached.
         if (SpaceShipControl.Current.GetWeaponInUse() == 1)
@@ -2399,16 +2388,16 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponAvailable);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorMissile);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("MENU_DOUBLEMISSILE"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("MENU_DOUBLEMISSILE"), textFontNormalCentered);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_DOUBLEMISSILE"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_DOUBLEMISSILE"), textFontNormalCentered);
         if (SpaceShipControl.Current.GetWeaponInUse() == 2)
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponActive);
@@ -2425,16 +2414,16 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponNotReached);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorDoubleMissile);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("MENU_TRACKINGMISSILE"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("MENU_TRACKINGMISSILE"), textFontNormalCentered);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_TRACKINGMISSILE"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_TRACKINGMISSILE"), textFontNormalCentered);
         if (SpaceShipControl.Current.GetWeaponInUse() == 3)
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponActive);
@@ -2451,16 +2440,16 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponNotReached);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorTrackingMissile);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("MENU_PLASMARING"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("MENU_PLASMARING"), textFontNormalCentered);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_PLASMARING"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_PLASMARING"), textFontNormalCentered);
         if (SpaceShipControl.Current.GetWeaponInUse() == 4)
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponActive);
@@ -2477,16 +2466,16 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponNotReached);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorFireRing);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("MENU_SCATTERDRONE"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("MENU_SCATTERDRONE"), textFontNormalCentered);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_SCATTERDRONE"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_SCATTERDRONE"), textFontNormalCentered);
         if (SpaceShipControl.Current.GetWeaponInUse() == 5)
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponActive);
@@ -2503,28 +2492,28 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponNotReached);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorShatterDrone);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         // This button moves to the second weapons page.
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("NEXT_GT"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("NEXT_GT"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        GUI.Label(Shadow(btnRect), Text.Get("NEXT_GT"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("NEXT_GT"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             currMenu = Menu.Weapons2;
         }
 
         btnY += standardButtonHeight + spacingY + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("BACK"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("BACK"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("BACK"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("BACK"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             currMenu = Menu.Pause;
         }
@@ -2560,11 +2549,10 @@ public class HUDManager : MonoBehaviour {
 
         GUI.DrawTexture(new Rect(menuX, menuY, menuWidth, menuHeight), pauseMenuBg);
         //Weapons menu
-        Rect settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        Rect shadow = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("MENU_FLAMETHROWER"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("MENU_FLAMETHROWER"), textFontNormalCentered);
+        Rect btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_FLAMETHROWER"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_FLAMETHROWER"), textFontNormalCentered);
         // Weapons 6 to 10 use the same order of badges as the first page.
         if (SpaceShipControl.Current.GetWeaponInUse() == 6)
         {
@@ -2582,16 +2570,16 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponNotReached);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorFlameThrower);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("MENU_PLASMATORPEDO"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("MENU_PLASMATORPEDO"), textFontNormalCentered);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_PLASMATORPEDO"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_PLASMATORPEDO"), textFontNormalCentered);
         if (SpaceShipControl.Current.GetWeaponInUse() == 7)
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponActive);
@@ -2608,16 +2596,16 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponNotReached);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorPlasmaTorpedo);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("MENU_IONLASER"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("MENU_IONLASER"), textFontNormalCentered);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_IONLASER"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_IONLASER"), textFontNormalCentered);
         if (SpaceShipControl.Current.GetWeaponInUse() == 8)
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponActive);
@@ -2634,16 +2622,16 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponNotReached);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorIonLaser);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("MENU_MORNINGSTAR"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("MENU_MORNINGSTAR"), textFontNormalCentered);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_MORNINGSTAR"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_MORNINGSTAR"), textFontNormalCentered);
         if (SpaceShipControl.Current.GetWeaponInUse() == 9)
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponActive);
@@ -2660,17 +2648,17 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponNotReached);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorMorningStar);
         }
 
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        GUI.Label(Shadow(settingsBtnRect), Text.Get("MENU_NUCLEARMISSILE"), textFontNormalCenteredShadow);
-        GUI.Label(settingsBtnRect, Text.Get("MENU_NUCLEARMISSILE"), textFontNormalCentered);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("MENU_NUCLEARMISSILE"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("MENU_NUCLEARMISSILE"), textFontNormalCentered);
         if (SpaceShipControl.Current.GetWeaponInUse() == 10)
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponActive);
@@ -2687,30 +2675,28 @@ public class HUDManager : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(btnX + smallBtnX, btnY + (standardButtonHeight / 2f - smallIconWidth / 2f), smallIconWidth, smallIconWidth), rotorWeaponNotReached);
         }
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             StartPreview(PreviewObject.RotorNuclearMissile);
         }
 
         btnY += standardButtonHeight + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        shadow = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
         // This button goes back to the first weapons page.
-        GUI.Label(Shadow(shadow), Text.Get("BACK_LT"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("BACK_LT"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        GUI.Label(Shadow(btnRect), Text.Get("BACK_LT"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("BACK_LT"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             currMenu = Menu.Weapons1;
         }
 
         btnY += standardButtonHeight + spacingY + spacingY;
-        settingsBtnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.DrawTexture(settingsBtnRect, pauseMenuButtonBg);
-        shadow = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
-        GUI.Label(Shadow(shadow), Text.Get("BACK"), textFontNormalCenteredShadow);
-        GUI.Label(shadow, Text.Get("BACK"), textFontNormalCentered);
-        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(settingsBtnRect))
+        btnRect = new Rect(btnX, btnY, btnWidth, standardButtonHeight);
+        GUI.DrawTexture(btnRect, pauseMenuButtonBg);
+        GUI.Label(Shadow(btnRect), Text.Get("BACK"), textFontNormalCenteredShadow);
+        GUI.Label(btnRect, Text.Get("BACK"), textFontNormalCentered);
+        if ((Event.current.type == EventType.MouseUp) && ButtonPushed(btnRect))
         {
             currMenu = Menu.Pause;
         }
